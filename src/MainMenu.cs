@@ -60,12 +60,19 @@ public class MainMenu: Photon.MonoBehaviour {
 		showopt=new int[5];
 	}
 	void Awake(){
+		DontDestroyOnLoad(gameObject);
 		PhotonNetwork.playerName =PlayerPrefs.GetString("playerName","Guest"+Random.Range(1,9999)); 
 		if (!PhotonNetwork.connected) 
 			PhotonNetwork.ConnectUsingSettings("v1.0"); 
 	}
 	void OnJoinedRoom(){
 		connected=false;
+		GameObject[] points=GameObject.FindGameObjectsWithTag("point");
+		GameObject player=PhotonNetwork.Instantiate("Player",points[Random.Range(0,points.Length)].transform.position,Quaternion.identity,0);
+		Player pl=player.GetComponent<Player>();
+		pl.SetIsRemotePlayer(false);
+		Camera.main.transform.parent=player.transform;
+		Camera.main.transform.localPosition=pl.cam_pos;
 	}
 	void Update(){
 		if(Input.GetKeyDown(KeyCode.F)){
