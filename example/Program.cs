@@ -1,5 +1,6 @@
 // Starts the game and takes the host's commands, one a line on standard input (see README.md).
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -24,8 +25,12 @@ public static class Program {
 				case "click": Target(rest, null, output); break;
 				case "set": Target(rest.Substring(0, rest.LastIndexOf(' ')), words.Last(), output); break;
 				case "key": Input.Press(words[1]); Engine.Frame(); break;
-				case "hold": Input.Hold(words[1], words.Length > 2 ? float.Parse(words[2]) : 1); break;
-				case "release": Input.Release(words[1]); break;
+				case "hold":
+					float value = 0;
+					bool valued = words.Length > 2 && float.TryParse(words.Last(), NumberStyles.Float, CultureInfo.InvariantCulture, out value);
+					Input.Hold(valued ? rest.Substring(0, rest.LastIndexOf(' ')) : rest, valued ? value : 1);
+					break;
+				case "release": Input.Release(rest); break;
 				case "other-room": PhotonNetwork.OtherRoom(words[1], int.Parse(words[2]), int.Parse(words[3])); break;
 				case "other-player": OtherPlayer(words, output); break;
 				default: output.WriteLine("unknown command: " + words[0]); break;

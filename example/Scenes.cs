@@ -17,6 +17,7 @@ public static class Scenes {
 		MainMenu main = menu.AddComponent<MainMenu>();
 		main.halflife = Named<GUISkin>("menu", "title", "servers", "options", "list", "start", "loading");
 		main.tex = Named<Texture>("logo", "close", "icon", "banner", "spinner", "player colour", "cursor colour", "bar");
+		main.mousespeed = 5;
 		main.quality1 = new[] { "Fastest", "Good", "Fantastic" };
 		main.color1 = main.color2 = new[] { "Red", "Green", "Blue", "Yellow" };
 		main.background = Child(menu, "background").AddComponent<GUITexture>();
@@ -109,7 +110,7 @@ public static class Scenes {
 		player.tex1 = new Texture2D { name = "close" };
 		GameObject red = new GameObject("hit_red") { tag = "hit_red" };
 		Collider touch = red.AddComponent<Collider>();
-		touch.size = new Vector3(0.2f, 0.2f, 0.2f);
+		touch.size = new Vector3(0.04f, 0.04f, 0.04f);
 		touch.isTrigger = true;
 		player.hit_red = Engine.Prefab(red);
 		player.hit1 = Hit("hit1");
@@ -120,7 +121,7 @@ public static class Scenes {
 		bombObject.AddComponent<bomb>().xbomb = Engine.Prefab(new GameObject("xbomb") { tag = "xbomb" });
 		player.bomb1 = Engine.Prefab(bombObject);
 		player.flash2_2 = Child(p, "flash");
-		player.flash2_2.AddComponent<Renderer>();
+		player.flash2_2.AddComponent<Renderer>().enabled = false;
 		player.die_object = Engine.Prefab(new GameObject("die"));
 		return Engine.Prefab(p);
 	}
