@@ -116,13 +116,18 @@ public class PlayerTests : Game {
 		Assert.Equal(0, me.score);
 	}
 
-	[Fact]
-	public void ABombExplodesOnContactAndHurtsWithinHalf() {
+	// Looks with that mouse axis for 14 frames, buys gun 3 and throws one bomb.
+	void ThrowBomb(string axis, int value) {
 		Join(3);
-		Run("hold Mouse Y -1", "frames 14", "release Mouse Y");
+		Run("hold " + axis + " " + value, "frames 14", "release " + axis);
 		Buy(500, "gun3");
 		Run("key 3", "frames 52", "hold Fire1", "frames 1", "release Fire1", "frames 2");
 		Assert.Equal(1, Count("bomb(Clone)"));
+	}
+
+	[Fact]
+	public void ABombExplodesOnContactAndHurtsWithinHalf() {
+		ThrowBomb("Mouse Y", -1);
 		Run("frames 5");
 		Assert.Equal(1, Count("xbomb"));
 		Assert.InRange(me.health, 90, 99);
@@ -133,11 +138,8 @@ public class PlayerTests : Game {
 
 	[Fact]
 	public void ABombThatMeetsNothingExplodesAfter2s() {
-		Join(3);
-		Run("hold Mouse X 9", "frames 20", "release Mouse X");
-		Buy(500, "gun3");
-		Run("key 3", "frames 52", "hold Fire1", "frames 1", "release Fire1", "frames 20");
-		Assert.Equal(1, Count("bomb(Clone)"));
+		ThrowBomb("Mouse X", 1);
+		Run("frames 18");
 		Assert.Null(GameObject.Find("bomb(Clone)").transform.parent);
 		Run("frames 85");
 		Assert.Equal(1, Count("xbomb"));

@@ -71,12 +71,12 @@ namespace UnityEngine {
 		}
 
 		// Sends a message to every enabled behaviour of an active GameObject.
-		public static void SendToObject(GameObject g, string message, params object[] args) {
+		internal static void SendToObject(GameObject g, string message, params object[] args) {
 			if (g && g.activeInHierarchy) foreach (MonoBehaviour b in g.components.OfType<MonoBehaviour>().ToList()) if (b.enabled) Send(b, message, args);
 		}
 
 		// Calls a method by name, private ones included, if the component has it.
-		public static void Send(Component target, string message, params object[] args) {
+		internal static void Send(Component target, string message, params object[] args) {
 			MethodInfo method = target.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 			if (method == null) return;
 			int count = method.GetParameters().Length;

@@ -76,7 +76,6 @@ namespace UnityEngine {
 			if (axis.magnitude < 1e-6f) return dot > 0 ? identity : Axis(Math.Abs(from.x) < 0.9f ? new Vector3(1, 0, 0) : new Vector3(0, 1, 0), 180);
 			return Axis(axis.normalized, (float)Math.Acos(dot) / Mathf.Deg2Rad);
 		}
-		public override string ToString() { return eulerAngles.ToString(); }
 	}
 
 	public struct Color {
