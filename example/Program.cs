@@ -24,7 +24,7 @@ public static class Program {
 				case "objects": Objects(output); break;
 				case "click": Target(rest, null, output); break;
 				case "set": Target(rest.Substring(0, rest.LastIndexOf(' ')), words.Last(), output); break;
-				case "key": Input.Press(words[1]); Engine.Frame(); break;
+				case "key": Input.Press(words.Length > 1 ? rest : words[1]); Engine.Frame(); break;
 				case "hold":
 					float value = 0;
 					bool valued = words.Length > 2 && float.TryParse(words.Last(), NumberStyles.Float, CultureInfo.InvariantCulture, out value);
