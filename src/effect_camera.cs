@@ -5,24 +5,24 @@ public class effect_camera : MonoBehaviour {
 	void Update () {
 		if(GameObject.Find("menu")){
 		GameObject menu=GameObject.Find("menu");
-		MainMenu mmm= menu.GetComponent<MainMenu>() as MainMenu;
-		Vignetting aa2 = gameObject.GetComponent("Vignetting") as Vignetting;
-		BloomAndLensFlares aa3 = gameObject.GetComponent("BloomAndLensFlares") as BloomAndLensFlares;
-		BlurEffect aa4 = gameObject.GetComponent("BlurEffect") as BlurEffect;
-		SepiaToneEffect aa5 = gameObject.GetComponent("SepiaToneEffect") as SepiaToneEffect;
-		if(mmm.effects==true){
-			aa2.enabled=true;
-			aa3.enabled=true;
+		MainMenu main_menu= menu.GetComponent<MainMenu>();
+		Vignetting vignetting = gameObject.GetComponent("Vignetting") as Vignetting;
+		BloomAndLensFlares bloom = gameObject.GetComponent("BloomAndLensFlares") as BloomAndLensFlares;
+		BlurEffect blur = gameObject.GetComponent("BlurEffect") as BlurEffect;
+		SepiaToneEffect sepia = gameObject.GetComponent("SepiaToneEffect") as SepiaToneEffect;
+		if(main_menu.effects==true){
+			vignetting.enabled=true;
+			bloom.enabled=true;
 		}else{
-			aa2.enabled=false;
-			aa3.enabled=false;
+			vignetting.enabled=false;
+			bloom.enabled=false;
 		}
-		if(mmm.game_menu==0){
-			aa4.enabled=false;
-			aa5.enabled=false;
-		}else if(mmm.game_menu==1){
-			aa4.enabled=true;
-			aa5.enabled=true;
+		if(main_menu.game_menu==0){
+			blur.enabled=false;
+			sepia.enabled=false;
+		}else if(main_menu.game_menu==1){
+			blur.enabled=true;
+			sepia.enabled=true;
 		}
 		}
 	}
