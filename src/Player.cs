@@ -93,26 +93,26 @@ public class Player : Photon.MonoBehaviour {
 	public Vector3 cam_pos;
 	public Quaternion cam_rot;
 
-    private int jumapsnd;
+    private int jump_snd;
 
     void OnGUI() {
     
         if (isRemotePlayer == true) return;
 
-        MainMenu ss = menu.GetComponent<MainMenu>();
-        active = ss.game_menu;
-		guns = ss.chat;
+        MainMenu main_menu = menu.GetComponent<MainMenu>();
+        active = main_menu.game_menu;
+		guns = main_menu.chat;
         if (active == 0) {
         
             if (Input.GetKey(KeyCode.Tab)) {
                 GUI.skin = gui_skin[1];
-                GUI.Window(0, new Rect(Screen.width / 2 - 300, 50, 600, Screen.height - 100), window10, string.Empty);
+                GUI.Window(0, new Rect(Screen.width / 2 - 300, 50, 600, Screen.height - 100), tab_window, string.Empty);
             }
 			
 			if (guns==1)
 			{
                 GUI.skin = gui_skin[1];
-                GUI.Window(0, new Rect(Screen.width/2-150, Screen.height/2-150, 300, 400), window11, string.Empty);				
+                GUI.Window(0, new Rect(Screen.width/2-150, Screen.height/2-150, 300, 400), guns_window, string.Empty);				
 			}
 
             GUI.skin = gui_skin[0];
@@ -135,13 +135,13 @@ public class Player : Photon.MonoBehaviour {
         }
     }
 	
-	private GUI.WindowFunction window10;
-	private GUI.WindowFunction window11;
+	private GUI.WindowFunction tab_window;
+	private GUI.WindowFunction guns_window;
 	
 	void guns_show(int windowID0) {
-		MainMenu ss = menu.GetComponent<MainMenu>();
+		MainMenu main_menu = menu.GetComponent<MainMenu>();
 		if (GUI.Button(new Rect(270, 0, 120, 25), tex1)) {
-            ss.chat = 0;
+            main_menu.chat = 0;
 		}
 		GUILayout.Label("Guns");		
 		GUI.Box(new Rect(10, 30, 280, 360), string.Empty);
@@ -229,8 +229,8 @@ public class Player : Photon.MonoBehaviour {
             GUILayout.BeginHorizontal();
             GUI.skin = gui_skin[0];
 			GUILayout.Button(user.name, GUILayout.Width(280), GUILayout.Height(20));
-			float a = Mathf.Ceil(user.GetComponent<Player>().die);
-			GUILayout.Button(a.ToString(), GUILayout.Width(60), GUILayout.Height(20));		
+			float deaths = Mathf.Ceil(user.GetComponent<Player>().die);
+			GUILayout.Button(deaths.ToString(), GUILayout.Width(60), GUILayout.Height(20));		
 			GUILayout.Button(Mathf.Ceil(user.GetComponent<Player>().score).ToString(), GUILayout.Width(120), GUILayout.Height(20));
 			GUILayout.EndHorizontal();
 		}
@@ -243,13 +243,13 @@ public class Player : Photon.MonoBehaviour {
 
     private void Start() {
         bgun = new int[3];
-		window10 = tab_show;
-		window11 = guns_show;
+		tab_window = tab_show;
+		guns_window = guns_show;
 
         if (GameObject.Find("menu")) {
             menu = GameObject.Find("menu");
-            MainMenu ss = menu.GetComponent<MainMenu>();
-            player_color = ss.qx2 - 2;
+            MainMenu main_menu = menu.GetComponent<MainMenu>();
+            player_color = main_menu.qx2 - 2;
             switch (player_color) {
                 case 0:
                     foreach (Material mat in materials) {
@@ -299,11 +299,11 @@ public class Player : Photon.MonoBehaviour {
     void FixedUpdate() {
         health = Mathf.Clamp(health, 0, 100);
         if (GameObject.Find("menu")) {
-            GameObject ss = GameObject.Find("menu");
-            MainMenu ss2 = ss.GetComponent<MainMenu>();
-            rotation_speed = ss2.mousespeed;
-            revmouse = ss2.revmouse;
-            mouselook = ss2.mouselook;
+            GameObject menu_object = GameObject.Find("menu");
+            MainMenu main_menu = menu_object.GetComponent<MainMenu>();
+            rotation_speed = main_menu.mousespeed;
+            revmouse = main_menu.revmouse;
+            mouselook = main_menu.mouselook;
         }
 
         if (anm == 0) {
@@ -400,17 +400,17 @@ public class Player : Photon.MonoBehaviour {
         if (isRemotePlayer == true) return;
         text3.renderer.enabled = false;
 
-        GameObject[] blaster_raket = GameObject.FindGameObjectsWithTag("xbomb");
-        foreach (GameObject xx in blaster_raket) {
-            if (Vector3.Distance(xx.transform.position, this.transform.position) < 0.5f) {
+        GameObject[] explosions = GameObject.FindGameObjectsWithTag("xbomb");
+        foreach (GameObject explosion in explosions) {
+            if (Vector3.Distance(explosion.transform.position, this.transform.position) < 0.5f) {
                 health -= 0.5f;
             }
         }
 
-        TextMesh[] objet = FindObjectsOfType(typeof(TextMesh)) as TextMesh[];
-        foreach (TextMesh h in objet) {
-            if (h.gameObject.tag == "3dtext") {
-                h.transform.LookAt(this.transform.position);
+        TextMesh[] text_meshes = FindObjectsOfType(typeof(TextMesh)) as TextMesh[];
+        foreach (TextMesh text_mesh in text_meshes) {
+            if (text_mesh.gameObject.tag == "3dtext") {
+                text_mesh.transform.LookAt(this.transform.position);
             }
         }
 		text1 = PhotonNetwork.playerName;
@@ -419,8 +419,8 @@ public class Player : Photon.MonoBehaviour {
         if (flash2_2 != null) {
             flash2_2.renderer.enabled = false;
         }
-        foreach (Transform ss in mesh_render) {
-            ss.renderer.enabled = false;
+        foreach (Transform mesh in mesh_render) {
+            mesh.renderer.enabled = false;
         }
         if (active == 0 && Screen.lockCursor == true) {
 
@@ -864,9 +864,9 @@ public class Player : Photon.MonoBehaviour {
             Camera.main.transform.rotation = rotation;
 
 
-            GameObject[] up_man = GameObject.FindGameObjectsWithTag("up");
-            foreach (GameObject xx in up_man) {
-                if (Vector3.Distance(xx.transform.position, this.transform.position) < 1) {
+            GameObject[] ladders = GameObject.FindGameObjectsWithTag("up");
+            foreach (GameObject ladder in ladders) {
+                if (Vector3.Distance(ladder.transform.position, this.transform.position) < 1) {
                     if (active == 0 && Screen.lockCursor == true) {
                         dir_mov = new Vector3(Input.GetAxis("Horizontal"), 0, Input.GetAxis("Vertical"));
                         dir_mov = transform.TransformDirection(dir_mov);
@@ -879,8 +879,8 @@ public class Player : Photon.MonoBehaviour {
 
             if (grounded) {
 
-                if (jumapsnd == 1) {
-                    jumapsnd = 0;
+                if (jump_snd == 1) {
+                    jump_snd = 0;
                     audio.clip = player_step[1];
                     audio.Play();
                 }
@@ -899,7 +899,7 @@ public class Player : Photon.MonoBehaviour {
 
                 if (Input.GetKey(KeyCode.Space) && active == 0) {
 
-                    jumapsnd = 1;
+                    jump_snd = 1;
                     audio.clip = player_step[1];
                     audio.Play();
 
@@ -909,8 +909,8 @@ public class Player : Photon.MonoBehaviour {
 
             dir_mov.y -= gravity * Time.deltaTime;
 
-            CollisionFlags CF = controller.Move(dir_mov * Time.deltaTime);
-            grounded = ((CF & CollisionFlags.Below) != 0);
+            CollisionFlags flags = controller.Move(dir_mov * Time.deltaTime);
+            grounded = ((flags & CollisionFlags.Below) != 0);
     }
 
     [RPC]
@@ -970,17 +970,17 @@ public class Player : Photon.MonoBehaviour {
             }
         } else {
             Vector3 forward2 = Camera.main.transform.TransformDirection(Vector3.forward);
-            RaycastHit hit2;
-            if (Physics.Raycast(Camera.main.transform.position, forward2, out hit2, 30)) {
-                hit_rotation = Quaternion.FromToRotation(Vector3.forward, hit2.normal);
+            RaycastHit cam_hit;
+            if (Physics.Raycast(Camera.main.transform.position, forward2, out cam_hit, 30)) {
+                hit_rotation = Quaternion.FromToRotation(Vector3.forward, cam_hit.normal);
 
 
-                if (hit2.transform.tag == "Player") {
-                    GameObject partical = (GameObject)Instantiate(hit_red, hit2.point, hit_rotation);
+                if (cam_hit.transform.tag == "Player") {
+                    GameObject partical = (GameObject)Instantiate(hit_red, cam_hit.point, hit_rotation);
                     score += Random.Range(1, 10);
                     Destroy(partical, 0.2f);
                 } else {
-                    GameObject partical = (GameObject)Instantiate(hit1, hit2.point, hit_rotation);
+                    GameObject partical = (GameObject)Instantiate(hit1, cam_hit.point, hit_rotation);
                     Destroy(partical, 0.2f);
                 }
             }
@@ -1024,17 +1024,17 @@ public class Player : Photon.MonoBehaviour {
             }
         } else {
             Vector3 forward2 = Camera.main.transform.TransformDirection(Vector3.forward);
-            RaycastHit hit2;
-            if (Physics.Raycast(Camera.main.transform.position, forward2, out hit2, 30)) {
-                hit_rotation = Quaternion.FromToRotation(Vector3.forward, hit2.normal);
+            RaycastHit cam_hit;
+            if (Physics.Raycast(Camera.main.transform.position, forward2, out cam_hit, 30)) {
+                hit_rotation = Quaternion.FromToRotation(Vector3.forward, cam_hit.normal);
 
 
-                if (hit2.transform.tag == "Player") {
-                    GameObject partical = (GameObject)Instantiate(hit_red, hit2.point, hit_rotation);
+                if (cam_hit.transform.tag == "Player") {
+                    GameObject partical = (GameObject)Instantiate(hit_red, cam_hit.point, hit_rotation);
                     score += Random.Range(10, 100);
                     Destroy(partical, 0.2f);
                 } else {
-                    GameObject partical = (GameObject)Instantiate(hit1, hit2.point, hit_rotation);
+                    GameObject partical = (GameObject)Instantiate(hit1, cam_hit.point, hit_rotation);
                     Destroy(partical, 0.2f);
                 }
             }
@@ -1059,12 +1059,12 @@ public class Player : Photon.MonoBehaviour {
     void player_die() {
         photonView.RPC("create_die", PhotonTargets.All, new object[] { });
 
-        if (cr == 1) {
+        if (respawn == 1) {
             health = 100;
-            cr = 0;
-            GameObject[] strelki = GameObject.FindGameObjectsWithTag("point");
-            cretae_vec = Random.Range(0, strelki.Length);
-            transform.position = strelki[cretae_vec].transform.position;
+            respawn = 0;
+            GameObject[] points = GameObject.FindGameObjectsWithTag("point");
+            spawn_point = Random.Range(0, points.Length);
+            transform.position = points[spawn_point].transform.position;
         }
 
         if (isRemotePlayer == true) return;
@@ -1072,13 +1072,13 @@ public class Player : Photon.MonoBehaviour {
     }
 
     private Quaternion hit_rotation;
-    private int cretae_vec;
-    private int cr = 0;
+    private int spawn_point;
+    private int respawn = 0;
 
     [RPC]
     void create_die(PhotonMessageInfo info) {
         Instantiate(die_object, this.transform.position, this.transform.rotation);
-        cr = 1;
+        respawn = 1;
     }
 
     void OnTriggerEnter(Collider other) {
