@@ -311,9 +311,9 @@ public class Player : Photon.MonoBehaviour {
         } else if (anm == 1) {
             player_anm["gun1_walk_down"].speed = Mathf.Clamp(player_anm["gun1_walk_down"].speed, -1, 1);
             if (Input.GetAxis("Vertical") < 0 || Input.GetAxis("Vertical") > 0) {
-                player_anm["gun1_walk_down"].speed = 1 * Input.GetAxis("Vertical");
+                player_anm["gun1_walk_down"].speed = Input.GetAxis("Vertical");
             } else if (Input.GetAxis("Horizontal") < 0 || Input.GetAxis("Horizontal") > 0) {
-                player_anm["gun1_walk_down"].speed = 1 * Mathf.Abs(Input.GetAxis("Horizontal"));
+                player_anm["gun1_walk_down"].speed = Mathf.Abs(Input.GetAxis("Horizontal"));
             }
             player_anm.CrossFade("gun1_walk_down");
         } else if (anm == 2) {
@@ -509,12 +509,10 @@ public class Player : Photon.MonoBehaviour {
                         step_time++;
                     }
                     if (step_time > 0 && step_time < 1.1) {
-                        PhotonView photonView = PhotonView.Get(this);
-                        photonView.RPC("player_steps", PhotonTargets.All, new object[] { 1 });
+                        photonView.RPC("player_steps", PhotonTargets.All, 1);
                     }
                     if (step_time > 20 && step_time < 21.1) {
-                        PhotonView photonView = PhotonView.Get(this);
-                        photonView.RPC("player_steps", PhotonTargets.All, new object[] { 2 });
+                        photonView.RPC("player_steps", PhotonTargets.All, 2);
                     }
                     if (step_time > 40) {
                         step_time = 0;
@@ -541,8 +539,7 @@ public class Player : Photon.MonoBehaviour {
                     if (Input.GetButton("Fire1") && active == 0 && Screen.lockCursor == true) {
                         shot_time++;
                         if (shot_time > 0 && shot_time < 1.1f) {
-                            PhotonView photonView = PhotonView.Get(this);
-                            photonView.RPC("gun1_rpc", PhotonTargets.All, new object[] { });
+                            photonView.RPC("gun1_rpc", PhotonTargets.All);
                             hands_anm.Play("hand1_shot1");
 
                             x2++;
@@ -613,7 +610,7 @@ public class Player : Photon.MonoBehaviour {
                             if (shot_time > 0 && shot_time < 1.1f) {
                                 gun2_bul1--;
                                 gun2_r1++;
-                                hands_anm.animation.Play("hand2_shot");
+                                hands_anm.Play("hand2_shot");
 
 
                                 x2++;
@@ -626,8 +623,7 @@ public class Player : Photon.MonoBehaviour {
                                     anm2 = -1;
                                 }
 
-                                PhotonView photonView = PhotonView.Get(this);
-                                photonView.RPC("gun2_rpc", PhotonTargets.All, new object[] { });
+                                photonView.RPC("gun2_rpc", PhotonTargets.All);
                                 flash2.renderer.enabled = true;
                             }
                             if (shot_time > 3 && shot_time < 4.1) {
@@ -693,8 +689,8 @@ public class Player : Photon.MonoBehaviour {
                             if (shot_time > 0 && shot_time < 1.1f) {
                                 gun3_bul1--;
                                 gun3_r1++;
-                                hands_anm.animation.Play("hand3_shot");
-                                hands_anm.animation["hand3_shot"].speed = 1.5f;
+                                hands_anm.Play("hand3_shot");
+                                hands_anm["hand3_shot"].speed = 1.5f;
                                 x2++;
                                 if (x2 > 3) {
                                     x2 = 0;
@@ -706,8 +702,7 @@ public class Player : Photon.MonoBehaviour {
                                     anm2 = -1;
                                 }
 
-                                PhotonView photonView = PhotonView.Get(this);
-                                photonView.RPC("gun3_rpc", PhotonTargets.All, new object[] { });
+                                photonView.RPC("gun3_rpc", PhotonTargets.All);
                             }
                             if (shot_time > 50) {
                                 shot_time = 0;
@@ -769,8 +764,8 @@ public class Player : Photon.MonoBehaviour {
                             if (shot_time > 0 && shot_time < 1.1f) {
                                 gun4_bul1--;
                                 gun4_r1++;
-                                hands_anm.animation.Play("hand4_shot");
-                                hands_anm.animation["hand4_shot"].speed = 10f;
+                                hands_anm.Play("hand4_shot");
+                                hands_anm["hand4_shot"].speed = 10f;
                                 x2++;
                                 if (x2 > 3) {
                                     x2 = 0;
@@ -782,8 +777,7 @@ public class Player : Photon.MonoBehaviour {
                                     anm2 = -1;
                                 }
 
-                                PhotonView photonView = PhotonView.Get(this);
-                                photonView.RPC("gun4_rpc", PhotonTargets.All, new object[] { });
+                                photonView.RPC("gun4_rpc", PhotonTargets.All);
                                 flash2.renderer.enabled = true;
                             } else {
                                 flash2.renderer.enabled = false;
@@ -1057,7 +1051,7 @@ public class Player : Photon.MonoBehaviour {
     }
 
     void player_die() {
-        photonView.RPC("create_die", PhotonTargets.All, new object[] { });
+        photonView.RPC("create_die", PhotonTargets.All);
 
         if (respawn == 1) {
             health = 100;

@@ -24,7 +24,6 @@ public class RoomInfo {
 
 public class PhotonView : Photon.MonoBehaviour {
 	public bool isMine;
-	public static PhotonView Get(Component component) { return component.GetComponent<PhotonView>(); }
 
 	// Runs the [RPC] method on this view's GameObject now: no other client runs in this process.
 	public void RPC(string methodName, PhotonTargets target, params object[] parameters) {
