@@ -36,8 +36,8 @@ public class MainMenu: Photon.MonoBehaviour {
 	private Rect windowRect3 = new Rect (100, 100, 500, 300);
 	private Rect windowRect4	= new Rect(Screen.width/2-150, Screen.height/2-50, 300, 100);
 	public	bool connected;
-	private bool disconnect;
-	private int dis_time;
+	private bool reconnect;
+	private int reconnect_time;
 	public	Color chcolor;
 	private	int[] showwin;
 	private	int[] showopt;
@@ -49,13 +49,13 @@ public class MainMenu: Photon.MonoBehaviour {
 	private	string server_name=string.Empty;
 	public	int game_menu=0;
 	public  int chat=0;
-	private int active0=0;
+	private int level_started=0;
 	void Start ()  {
 		server_name="game -"+Random.Range(0,1000);
 		window0 = find_server;
 		window1 = create_server;
 		window2 = options;
-		window3 = counecting;
+		window3 = connecting;
 		showwin=new int[5];
 		showopt=new int[5];
 	}
@@ -83,8 +83,8 @@ public class MainMenu: Photon.MonoBehaviour {
 			Screen.lockCursor=false;
 		}else{
 			if(game_menu==0 && connected==false){
-				if(  active0==0){
-					active0=1;
+				if(  level_started==0){
+					level_started=1;
 					chat++;
 				}
 				if(Input.GetKeyDown(KeyCode.B)){
@@ -116,22 +116,22 @@ public class MainMenu: Photon.MonoBehaviour {
 			audio.Stop();
 			audio.volume=0.0f;
 		}
-		if(disconnect==true){
+		if(reconnect==true){
 			PhotonNetwork.ConnectUsingSettings("v1.0"); 
-			dis_time--;
-			if(dis_time<1){
-				dis_time=0;
-				disconnect=false;
+			reconnect_time--;
+			if(reconnect_time<1){
+				reconnect_time=0;
+				reconnect=false;
 			}
 		}
 		if(GameObject.Find("crosshair")){
-			GameObject cros=GameObject.Find("crosshair");
+			GameObject crosshair=GameObject.Find("crosshair");
 			if(game_menu==1){
-				cros.guiTexture.enabled=false;
+				crosshair.guiTexture.enabled=false;
 			}else{
-				cros.guiTexture.enabled=true;
+				crosshair.guiTexture.enabled=true;
 			}
-			cros.guiTexture.color=chcolor;
+			crosshair.guiTexture.color=chcolor;
 			if(qx3==2){
 				chcolor=Color.red;}
 			if(qx3==3){
@@ -230,11 +230,11 @@ public class MainMenu: Photon.MonoBehaviour {
 							PhotonNetwork.LeaveRoom();
 							Application.LoadLevel(1);
 							connected=false;
-							active0=0;
+							level_started=0;
 							chat=0;
 							PhotonNetwork.Disconnect();
-							dis_time=100;
-							disconnect=true;
+							reconnect_time=100;
+							reconnect=true;
 							game_menu=0;
 							Application.LoadLevel("MainMenu");
 						}
@@ -260,7 +260,7 @@ public class MainMenu: Photon.MonoBehaviour {
 
 
 	}
-	void find_server(int windowID0){
+	void find_server(int windowID){
 		GUI.Label(new Rect(5,0,50,50),tex[0]);
 		if(GUI.Button(new Rect(570,0,120,25),tex[1])){
 			showwin[0]=0;
@@ -324,12 +324,12 @@ public class MainMenu: Photon.MonoBehaviour {
 		}
 		if(GUI.Button(new Rect(450,320,120,25),"Rest Conection")){
 			PhotonNetwork.Disconnect();
-			dis_time=100;
-			disconnect=true;
+			reconnect_time=100;
+			reconnect=true;
 		}
 		GUI.DragWindow (new Rect (0,0, 10000, 10000));
 	}
-	void counecting(int windowID10){
+	void connecting(int windowID){
 		GUI.skin=halflife[6];
 		GUI.Label(new Rect(5,0,50,50),tex[0]);
 		GUI.Box(new Rect(10,40,280,20),string.Empty);
@@ -337,15 +337,15 @@ public class MainMenu: Photon.MonoBehaviour {
 			Application.LoadLevel(1);
 			connected=false;
 			PhotonNetwork.Disconnect();
-			dis_time=100;
-			disconnect=true;
+			reconnect_time=100;
+			reconnect=true;
 		}
 		GUI.Label(new Rect(Mathf.Repeat(20+Time.fixedTime *200, 260) +10 , 40, 50, 20), tex[7]);
 		GUI.Label(new Rect(Mathf.Repeat(40+Time.fixedTime *200, 260) +10 , 40, 50, 20), tex[7]);
 		GUI.Label(new Rect(Mathf.Repeat(60+Time.fixedTime *200, 260) +10 , 40, 50, 20), tex[7]);
 		GUI.Label(new Rect(Mathf.Repeat(80+Time.fixedTime *200, 260) +10 , 40, 50, 20), tex[7]);
 	}
-	void create_server(int windowID0){
+	void create_server(int windowID){
 		GUI.Label(new Rect(5,0,50,50),tex[0]);
 		if(GUI.Button(new Rect(270,0,120,25),tex[1])){
 			showwin[1]=0;
@@ -361,8 +361,8 @@ public class MainMenu: Photon.MonoBehaviour {
 		if(int.TryParse( GUI.TextField (new Rect(100,50,50,20), ""+ maxplayers,10), out parsedplayers)){
 			maxplayers=parsedplayers;
 		}
-		server_name = GUI.TextField (new Rect(100,100,150,20), server_name.ToString(),10);
-		PhotonNetwork.playerName = GUI.TextField (new Rect(100,150,200,20), PhotonNetwork.playerName.ToString(),10);
+		server_name = GUI.TextField (new Rect(100,100,150,20), server_name,10);
+		PhotonNetwork.playerName = GUI.TextField (new Rect(100,150,200,20), PhotonNetwork.playerName,10);
 		GUI.skin=halflife[5];
 		if(GUI.Button(new Rect(110,250,120,25),"Start Half Life")){
 			if(maxplayers<=1){
@@ -390,7 +390,7 @@ public class MainMenu: Photon.MonoBehaviour {
 		}
 		GUI.DragWindow (new Rect (0,0, 10000, 10000));
 	}
-	void options(int windowID0){
+	void options(int windowID){
 		GUI.Label(new Rect(5,0,50,50),tex[0]);
 		if(GUI.Button(new Rect(470,0,120,25),tex[1])){
 			showwin[2]=0;
@@ -468,10 +468,10 @@ public class MainMenu: Photon.MonoBehaviour {
 			GUI.Label(new Rect(50,150,200,50),"Players Color:");
 			GUI.Label(new Rect(50,200,200,50),"Cursor Color:");
 			GUI.skin=halflife[3];
-			PhotonNetwork.playerName = GUI.TextField (new Rect(150,100,200,20), PhotonNetwork.playerName.ToString(),10);
+			PhotonNetwork.playerName = GUI.TextField (new Rect(150,100,200,20), PhotonNetwork.playerName,10);
 
-			int value11 = GUI.SelectionGrid(new Rect(150,145,250,30), cmode-2, color1, 4);
-			cmode=value11+2;
+			int color_value = GUI.SelectionGrid(new Rect(150,145,250,30), cmode-2, color1, 4);
+			cmode=color_value+2;
 			qx2=cmode;
 			if(qx2==2){
 				GUI.color=Color.red;}
@@ -483,8 +483,8 @@ public class MainMenu: Photon.MonoBehaviour {
 				GUI.color=Color.yellow;}
 						GUI.Label(new Rect(425,145,250,30), tex[5]);
 				GUI.color=Color.white;
-			int value22 = GUI.SelectionGrid(new Rect(150,200,250,30), cmode2-2, color2, 4);
-			cmode2=value22+2;
+			int cursor_value = GUI.SelectionGrid(new Rect(150,200,250,30), cmode2-2, color2, 4);
+			cmode2=cursor_value+2;
 			qx3=cmode2;
 
 

@@ -138,7 +138,7 @@ public class Player : Photon.MonoBehaviour {
 	private GUI.WindowFunction tab_window;
 	private GUI.WindowFunction guns_window;
 	
-	void guns_show(int windowID0) {
+	void guns_show(int windowID) {
 		MainMenu main_menu = menu.GetComponent<MainMenu>();
 		if (GUI.Button(new Rect(270, 0, 120, 25), tex1)) {
             main_menu.chat = 0;
@@ -210,7 +210,7 @@ public class Player : Photon.MonoBehaviour {
 		GUI.Label(new Rect(30, 330, 350, 40), "Your Money :      "+score+"$");
 	}
 
-	void tab_show(int windowID0) {
+	void tab_show(int windowID) {
 
 		GUILayout.Space(10); 
 		GUILayout.Label("Players Listing:");
